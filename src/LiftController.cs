@@ -323,8 +323,7 @@ public class LiftController : MonoBehaviour
 
     void PlayAudio(AudioSource source, float volume)
     {
-        // The volume argument is ignored; every source plays at 0.15.
-        source.volume = 0.15f;
+        source.volume = volume;
         if (!source.isPlaying)
             source.Play();
     }

@@ -11,6 +11,12 @@ public class WinGame : MonoBehaviour {
 	// Just trigger it using the .play(); function if you want it.
 	public AudioClip winClip; 
 	
+	// PowerCell sends CellPickup to the player that picks up the cell; it starts the win sequence.
+	void CellPickup()
+	{
+		StartCoroutine(GameOver());
+	}
+
 	// Use a corutine to control the playing of your scenes/sounds
 	// It's best if you have either some sort of crazy space effect or
 	// a proper win scene. In this case the animation plays the log off 
