@@ -209,7 +209,7 @@ public static class Scenes
         GameObject root = Make("boom_lift");
         var lift = root.AddComponent<LiftController>();
         lift.carController = root.AddComponent<CarController>();
-        root.AddComponent<Rigidbody>().drag = 1;
+        root.AddComponent<Rigidbody>().drag = 0.1f;
         Sound(root, "engine").loop = true;
         GameObject body = Make("body", root, 0, 1, 0);
         body.transform.localRotation = Quaternion.Euler(-90, 0, 0);

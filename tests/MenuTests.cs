@@ -25,3 +25,32 @@ public class MenuTests : SceneTest
         Assert.True(Logged("Quit Application"));
     }
 }
+
+public class MenuLoadAndMusicTests : SceneTest
+{
+    [Fact]
+    public void ScissorLiftLoadsScenario01FiveSecondsLater()
+    {
+        Load("0_Menu");
+        Frames();
+        Click("Scissor Lift");
+        Run(4.8f);
+        Assert.NotNull(Find("MainMenu"));
+        Run(0.3f);
+        Assert.Null(Find("MainMenu"));
+        Assert.NotNull(Find("CutSceneCamera"));
+    }
+
+    [Fact]
+    public void MusicVolumeFollowsTheSavedOptionAtStartAndOnUpdateVolume()
+    {
+        PlayerPrefs.SetFloat("MusicVolume", 0.4f);
+        Load("0_Menu");
+        Frames();
+        Assert.Equal(0.4f, Get<AudioSource>("Music").volume);
+
+        PlayerPrefs.SetFloat("MusicVolume", 0.7f);
+        Find("Music").SendMessage("UpdateVolume");
+        Assert.Equal(0.7f, Get<AudioSource>("Music").volume);
+    }
+}
