@@ -18,8 +18,7 @@ public static class Program
     {
         Scenes.Network = args.Contains("--network");
         Scenes.Register();
-        Host.Load(args.FirstOrDefault(arg => !arg.StartsWith("--")) ?? "0_Menu");
-        Print();
+        Load(args.FirstOrDefault(arg => !arg.StartsWith("--")) ?? "0_Menu");
         string line;
         while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
         {
@@ -40,7 +39,7 @@ public static class Program
         string rest = string.Join(" ", words.Skip(2));
         switch (words[0])
         {
-            case "scene": Host.Load(words[1]); break;
+            case "scene": Load(words[1]); break;
             case "hold":
                 Host.Held.Add(words[1]);
                 Frames(words.Length > 2 ? int.Parse(words[2]) : 1);
@@ -67,6 +66,14 @@ public static class Program
             case "targets": CoconutWin.targets = int.Parse(words[1]); Frames(1); break;
             default: throw new IndexOutOfRangeException();
         }
+    }
+
+    /// <summary>Loads the scene and runs its first frame.</summary>
+    static void Load(string scene)
+    {
+        Host.Load(scene);
+        Frames(1);
+        Print();
     }
 
     static void Frames(int count)

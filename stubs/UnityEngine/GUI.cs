@@ -1,20 +1,17 @@
 // Stand-in for Unity's immediate-mode GUI, GUIText and GUITexture (Unity is the host engine and is
 // not rebuilt here). Nothing is drawn: Box, Label and Button record their text in Host.GuiTexts,
 // and Button is true on the frame after the host clicked its text.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class GUISkin : Object { }
 
     public static class GUI
     {
-        static readonly Stack<Rect> groups = new Stack<Rect>();
-
         public static GUISkin skin;
 
-        public static void BeginGroup(Rect position) { groups.Push(position); }
-        public static void EndGroup() { groups.Pop(); }
+        // Nothing is drawn, so a group has nothing to offset.
+        public static void BeginGroup(Rect position) { }
+        public static void EndGroup() { }
 
         public static void Box(Rect position, string text) { Draw(text); }
         public static void Label(Rect position, string text) { Draw(text); }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
+    public enum Space { Self }
 
     public class Transform : Component
     {
@@ -49,12 +49,10 @@ namespace UnityEngine
 
         public Vector3 forward { get { return rotation * Vector3.forward; } }
 
+        /// <summary>Turns about this transform's own axes.</summary>
         public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
         {
-            if (relativeTo == Space.Self)
-                localRotation = localRotation * Quaternion.Euler(eulers);
-            else
-                rotation = Quaternion.Euler(eulers) * rotation;
+            localRotation = localRotation * Quaternion.Euler(eulers);
         }
 
         /// <summary>Moves along this transform's own axes.</summary>
