@@ -98,9 +98,7 @@ namespace UnityEngine
         {
             if (!includeInactive && !node.gameObject.activeInHierarchy)
                 return;
-            foreach (Component component in node.gameObject.components)
-                if (component is T match)
-                    found.Add(match);
+            found.AddRange(node.gameObject.GetComponents<T>());
             foreach (Transform child in node.children)
                 Collect(child, includeInactive, found);
         }

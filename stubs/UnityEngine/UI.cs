@@ -67,13 +67,12 @@ namespace UnityEngine.EventSystems
         /// <summary>Host side: the pointer enters or leaves the object.</summary>
         public void MovePointer(GameObject target, bool enter)
         {
-            foreach (Component component in target.GetComponents<Component>())
-            {
-                if (enter && component is IPointerEnterHandler entered)
-                    entered.OnPointerEnter(new PointerEventData());
-                if (!enter && component is IPointerExitHandler left)
-                    left.OnPointerExit(new PointerEventData());
-            }
+            if (enter)
+                foreach (IPointerEnterHandler handler in target.GetComponents<IPointerEnterHandler>())
+                    handler.OnPointerEnter(new PointerEventData());
+            else
+                foreach (IPointerExitHandler handler in target.GetComponents<IPointerExitHandler>())
+                    handler.OnPointerExit(new PointerEventData());
         }
     }
 }
