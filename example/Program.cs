@@ -28,7 +28,7 @@ public static class Program
             try { Run(words); }
             catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException)
             {
-                Console.WriteLine("usage: scene NAME | hold NAME [FRAMES] | axis NAME VALUE [FRAMES] | wait SECONDS | click TEXT | enter|stay|exit OBJECT OTHER | hit|part OBJECT OTHER | send OBJECT METHOD [ARG] | pref NAME VALUE | show OBJECT | targets N");
+                Console.WriteLine("usage: scene NAME | hold NAME [FRAMES] | axis NAME VALUE [FRAMES] | wait SECONDS | click TEXT | enter|stay|exit OBJECT OTHER | hit|part OBJECT OTHER | send OBJECT METHOD [ARG] | pref NAME VALUE | show OBJECT | move OBJECT X Y Z | targets N");
             }
             Print();
         }
@@ -62,6 +62,7 @@ public static class Program
             case "send": Send(Find(words[1]), words[2], string.Join(" ", words.Skip(3))); break;
             case "pref": PlayerPrefs.SetFloat(words[1], Number(words[2])); break;
             case "show": Show(Find(words[1])); break;
+            case "move": Move(Find(words[1]), new Vector3(Number(words[2]), Number(words[3]), Number(words[4]))); break;
             // The collecting script that counts broken coconut targets is not among the scripts.
             case "targets": CoconutWin.targets = int.Parse(words[1]); Frames(1); break;
             default: throw new IndexOutOfRangeException();
@@ -133,6 +134,15 @@ public static class Program
             target.SendMessage(method, number);
         else
             target.SendMessage(method, argument);
+        Frames(1);
+    }
+
+    /// <summary>Sets the local position, as the Scene view or an animation clip would.</summary>
+    static void Move(GameObject obj, Vector3 position)
+    {
+        if (obj == null)
+            return;
+        obj.transform.localPosition = position;
         Frames(1);
     }
 

@@ -44,7 +44,7 @@ public static class Scenes
         return obj;
     }
 
-    static AudioClip Clip(string name) { return new AudioClip { name = name }; }
+    static AudioClip Clip(string name) { return new AudioClip { name = name, length = 2 }; }
 
     static AudioSource Sound(GameObject obj, string clip)
     {

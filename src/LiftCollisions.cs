@@ -40,14 +40,12 @@ public class LiftCollisions : MonoBehaviour {
         if(bodyCollider.gameObject.tag == "Worker")
         {
             workerCollisionCount++;
-            // The running total is sent, not the increment, so the receiver gets the latest count
-            // each time.
-            GameObject.Find("DummyBox4").SendMessage("WorkerCollisionCounter", workerCollisionCount);
+            GameObject.Find("DummyBox4").SendMessage("WorkerCollisionCounter", 1f);
         }
         else
         {
             liftCollisionCount++;
-            GameObject.Find("DummyBox4").SendMessage("LiftCollisionCounter", liftCollisionCount);
+            GameObject.Find("DummyBox4").SendMessage("LiftCollisionCounter", 1f);
         }
     }
     

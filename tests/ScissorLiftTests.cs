@@ -190,6 +190,11 @@ public class ScissorLiftTests : SceneTest
         Frames();
         Assert.False(sounds.HornAudio.loop);
         Assert.True(sounds.HornAudio.isPlaying);
+        Run(2);
+        Assert.False(sounds.HornAudio.isPlaying);
+        Host.Output.Clear();
+        Hold("f");
+        Assert.True(Logged("sound: horn (volume 1)"));
     }
 
     [Fact]
@@ -257,18 +262,20 @@ public class ScissorLiftTests : SceneTest
         Assert.True(Logged("sound: collision (volume 1)"));
         Assert.NotNull(Get<AudioSource>("scissor_lift"));
         Host.Collide("OnCollisionExit", Find("scissor_lift"), Find("Worker"));
+        Host.Collide("OnCollisionEnter", Find("scissor_lift"), Find("Worker"));
+        Host.Collide("OnCollisionExit", Find("scissor_lift"), Find("Worker"));
         Host.Collide("OnCollisionEnter", Find("scissor_lift"), Find("Pole"));
         Frames();
         Assert.Contains("Collision Detected", Host.GuiTexts);
         Host.Collide("OnCollisionExit", Find("scissor_lift"), Find("Pole"));
         Frames();
         Assert.Empty(Host.GuiTexts);
-        Assert.Equal(1, Get<CollisionCounter>("DummyBox4").workerCollisionTotal);
+        Assert.Equal(2, Get<CollisionCounter>("DummyBox4").workerCollisionTotal);
         Assert.Equal(1, Get<CollisionCounter>("DummyBox4").liftCollisionTotal);
 
         Run(90);
         Trigger("OnTriggerEnter", "DummyBox4", "LiftControlBox");
-        Assert.Equal(new[] { "SCENARIO 1 COMPLETE", "Lift Collisions = 1", "Worker Collisions = 1", "Elapsed Time = 1.5 min", "Main Menu" }, Host.GuiTexts);
+        Assert.Equal(new[] { "SCENARIO 1 COMPLETE", "Lift Collisions = 1", "Worker Collisions = 2", "Elapsed Time = 1.5 min", "Main Menu" }, Host.GuiTexts);
         Assert.False(Find("Path_4").activeSelf || Find("EndTarget").activeSelf);
 
         Click("Main Menu");

@@ -4,25 +4,31 @@ using System.Globalization;
 
 namespace UnityEngine
 {
-    public class AudioClip : Object { }
+    public class AudioClip : Object
+    {
+        /// <summary>Seconds the clip plays for.</summary>
+        public float length;
+    }
 
     public class AudioListener : Behaviour { }
 
     public class AudioSource : Behaviour
     {
         bool playing;
+        float startedAt;
         public AudioClip clip;
         public float volume = 1;
         public bool mute;
         public bool loop;
         public bool playOnAwake = true;
 
-        /// <summary>True from Play until Stop.</summary>
-        public bool isPlaying { get { return playing; } }
+        /// <summary>True from Play until Stop, or until the clip's length has passed when not looping.</summary>
+        public bool isPlaying { get { return playing && (loop || Time.time - startedAt < (clip ? clip.length : 0)); } }
 
         public void Play()
         {
             playing = true;
+            startedAt = Time.time;
             Print(clip);
         }
 
