@@ -98,8 +98,9 @@ public static class Scenes
 
     static void Scenario01()
     {
-        // FinalTargetTrigger and TransparentLiftTrigger_2 find objects that
-        // TransparentLiftTrigger_1 hides in its Awake, so they wake first.
+        GameObject trigger1 = Solid("TransparentLiftTrigger_1");
+        Sound(trigger1, "target_reached");
+        var target1 = trigger1.AddComponent<TransparentLiftTrigger_1>();
         GameObject dummyBox4 = Solid("DummyBox4");
         Sound(dummyBox4, "target_reached");
         var finalTarget = dummyBox4.AddComponent<FinalTargetTrigger>();
@@ -107,9 +108,6 @@ public static class Scenes
         GameObject trigger2 = Solid("TransparentLiftTrigger_2");
         Sound(trigger2, "target_reached");
         var target2 = trigger2.AddComponent<TransparentLiftTrigger_2>();
-        GameObject trigger1 = Solid("TransparentLiftTrigger_1");
-        Sound(trigger1, "target_reached");
-        var target1 = trigger1.AddComponent<TransparentLiftTrigger_1>();
 
         // The cut scene's Start disables the lift's controls before their own Start runs.
         GameObject cutSceneCamera = Make("CutSceneCamera", null, 0, 20, -30);
@@ -226,7 +224,7 @@ public static class Scenes
         GameObject cab = Make("cab", bracket, 0, 0, 0.5f);
         cab.transform.localRotation = Quaternion.Euler(90, 0, 0);
         GameObject arm5 = Make("arm5", cab);
-        arm5.transform.localRotation = Quaternion.Euler(150, 0, 0);
+        arm5.transform.localRotation = Quaternion.Euler(-150, 0, 0);
         GameObject track = Make("camera_track", root);
         (lift.fpsCamera, _) = View("fps_camera", track);
         lift.fpsCamera.enabled = true;

@@ -15,7 +15,7 @@ public class LiftCollisions : MonoBehaviour {
     void OnCollisionEnter(Collision collision)
     {
         // Only the first contact's collider is kept, and it stays set after exit, so
-        // OnCollisionExit and OnGUI read the tag of the object hit most recently.
+        // OnGUI reads the tag of the object hit most recently.
         bodyCollider = collision.contacts[0].otherCollider;
         guiEnabled = true;
         // Get the audio source
@@ -37,7 +37,7 @@ public class LiftCollisions : MonoBehaviour {
     {
         guiEnabled = false;
         // Only the "Worker" tag counts as a worker hit; every other tag adds to the lift count.
-        if(bodyCollider.gameObject.tag == "Worker")
+        if(collision.collider.gameObject.tag == "Worker")
         {
             workerCollisionCount++;
             GameObject.Find("DummyBox4").SendMessage("WorkerCollisionCounter", 1f);

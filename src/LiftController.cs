@@ -216,6 +216,7 @@ public class LiftController : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.Alpha1))
         {
+            cameraId = 0;
             fpsCamera.enabled = true;
             tpsCamera.enabled = false;
             folCamera.enabled = false;
@@ -223,6 +224,7 @@ public class LiftController : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.Alpha2))
         {
+            cameraId = 1;
             fpsCamera.enabled = false;
             tpsCamera.enabled = false;
             folCamera.enabled = true;
@@ -230,6 +232,7 @@ public class LiftController : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.Alpha3))
         {
+            cameraId = 2;
             fpsCamera.enabled = false;
             tpsCamera.enabled = true;
             folCamera.enabled = false;
@@ -378,7 +381,7 @@ public class LiftController : MonoBehaviour
                 StopAudio(audioCabRot);
         }
 
-        else
+        else if (!Input.GetKey(KeyCode.G) && !Input.GetKey(KeyCode.B))
             StopAudio(audioCabRot);
 
         // The camera track follows the cab height, cameraTrackOffset above it, while keeping its
@@ -394,7 +397,7 @@ public class LiftController : MonoBehaviour
         {
             // These limits compare world euler x, which depends on the parent tilt as well as
             // arm5.
-            if (arm5Rotator.rotation.eulerAngles.x < arm5RotateMax)
+            if (arm5Rotator.rotation.eulerAngles.x > arm5RotateMin)
             {
                 arm5Rotator.Rotate(new Vector3(Val(arm5RotatorSpeed * -Time.deltaTime), 0, 0), Space.Self);
                 PlayAudio(audioCabRot, 0.05f);
@@ -406,7 +409,7 @@ public class LiftController : MonoBehaviour
 
         else if (Input.GetKey(KeyCode.B))
         {
-            if (arm5Rotator.rotation.eulerAngles.x > arm5RotateMin)
+            if (arm5Rotator.rotation.eulerAngles.x < arm5RotateMax)
             {
                 arm5Rotator.Rotate(new Vector3(Val(arm5RotatorSpeed * Time.deltaTime), 0, 0), Space.Self);
                 PlayAudio(audioCabRot, 0.05f);
@@ -416,7 +419,7 @@ public class LiftController : MonoBehaviour
                 StopAudio(audioCabRot);
         }
         
-        else
+        else if (Input.GetAxis("Fire5") == 0)
             StopAudio(audioCabRot);
     }
 

@@ -64,10 +64,9 @@ using UnityEngine;
             return;
         }
 
-        // The number keys do not update cameraId. The next Fire7 press continues from the last
-        // cycled index, not from the camera picked here.
         if (Input.GetKeyDown(KeyCode.Alpha1))
         {
+            cameraId = 0;
             fpsCamera.enabled = true;
             tpsCamera.enabled = false;
             folCamera.enabled = false;
@@ -77,6 +76,7 @@ using UnityEngine;
         }
         if (Input.GetKeyDown(KeyCode.Alpha2))
         {
+            cameraId = 1;
             fpsCamera.enabled = false;
             tpsCamera.enabled = false;
             folCamera.enabled = true;
@@ -86,6 +86,7 @@ using UnityEngine;
         }
         if (Input.GetKeyDown(KeyCode.Alpha3))
         {
+            cameraId = 2;
             fpsCamera.enabled = false;
             tpsCamera.enabled = true;
             folCamera.enabled = false;

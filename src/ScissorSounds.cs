@@ -20,7 +20,7 @@ public class ScissorSounds : MonoBehaviour {
 		
 		// Each handler runs only if the source field tested here is assigned.
 		if (MoveWhileDownAudio) { ProcessMovementAudio (MoveWhileDownAudio, MoveWhileUpAudio); }
-		if (PlatformUpAudio) { ProcessPlatformUpAudio (LiftUpAudio, LiftUpFullAudio); }
+		if (LiftUpAudio) { ProcessPlatformUpAudio (LiftUpAudio, LiftUpFullAudio); }
 		if (PlatformDownAudio) { ProcessPlatformDownAudio (PlatformDownAudio); }
 		if (HornAudio) { ProcessHornAudio (HornAudio); }
 	}

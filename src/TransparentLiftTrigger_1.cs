@@ -30,7 +30,7 @@ public class TransparentLiftTrigger_1 : MonoBehaviour
 
 	public string colliderName;
 
-	void Awake()
+	void Start()
 	{
 		m_btnpressed = false;
 
@@ -114,7 +114,8 @@ public class TransparentLiftTrigger_1 : MonoBehaviour
         }
 
         // Reached every frame the box is shown without a click, keeping the game paused until OK.
-        Time.timeScale = 0;
+        if (!m_btnpressed)
+            Time.timeScale = 0;
     }
 
 

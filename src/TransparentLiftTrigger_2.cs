@@ -85,7 +85,8 @@ public class TransparentLiftTrigger_2 : MonoBehaviour
             return;
         }
 
-        Time.timeScale = 0;
+        if (!m_btnpressed)
+            Time.timeScale = 0;
     }
 
 	void WaitForButton()

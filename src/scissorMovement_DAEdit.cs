@@ -28,8 +28,8 @@ using UnityEngine;
             // Move Up
             if (Input.GetKeyDown("n"))
             {
-                // GetKeyDown fires once per press, so each press adds to the speed once rather
-                // than every frame.
+                // GetKeyDown fires once per press, so each press sets the speed once rather than
+                // every frame.
                 Movement(0.3f);
             }
 
@@ -104,9 +104,7 @@ using UnityEngine;
             Animation _anim = GetComponent<Animation>();
             _anim[objectAnimation.name].enabled = true;
             _anim[objectAnimation.name].weight = 1.0f;
-            // Speed adds up. From the Start value of 0.3, a first n press gives 0.6, and after any
-            // key release it counts from 0 again.
-            _anim[objectAnimation.name].speed = (_anim[objectAnimation.name].speed + interval);
+            _anim[objectAnimation.name].speed = interval;
 
             // This clamp runs only on the frame a key goes down, not every frame.
             if (_anim[objectAnimation.name].time > length)

@@ -77,9 +77,9 @@ public class BoomLiftTests : SceneTest
     {
         LiftController lift = LoadLift();
         Hold("g", 600);
-        Assert.InRange(lift.arm5Rotator.eulerAngles.x, 355, 355.2f);
-        Hold("b", 1200);
         Assert.InRange(lift.arm5Rotator.eulerAngles.x, 271.8f, 272);
+        Hold("b", 1200);
+        Assert.InRange(lift.arm5Rotator.eulerAngles.x, 355, 355.2f);
 
         Axis("Fire6", 1, 240);
         Assert.Equal(-0.5f, lift.armExtended.localPosition.y, 4);
@@ -116,9 +116,9 @@ public class BoomLiftTests : SceneTest
         Hold("3");
         Assert.True(lift.tpsCamera.enabled && !lift.folCamera.enabled);
         Hold("Fire7");
-        Assert.True(lift.tpsCamera.enabled && !lift.folCamera.enabled && !lift.fpsCamera.enabled);
+        Assert.True(lift.fpsCamera.enabled && !lift.tpsCamera.enabled && !lift.folCamera.enabled);
         Hold("Fire7");
-        Assert.True(lift.fpsCamera.enabled && !lift.tpsCamera.enabled);
+        Assert.True(lift.folCamera.enabled && !lift.fpsCamera.enabled);
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Reflection;
 using EVP;
 using UnityEngine;
 using UnityEngine.UI;
@@ -110,14 +111,14 @@ public class ScissorLiftTests : SceneTest
     }
 
     [Fact]
-    public void TwoPlatformVariantAddsSpeedPerPressAndClampsBothPlatforms()
+    public void TwoPlatformVariantSetsSpeedPerPressAndClampsBothPlatforms()
     {
         Load("Extras");
         Frames();
         AnimationState height = Get<Animation>("TwinLift")["TwinLiftUp"];
         Host.Held.Add("n");
         Frames();
-        Assert.Equal(0.6f, height.speed, 3);
+        Assert.Equal(0.3f, height.speed, 3);
         Host.Held.Remove("n");
         Frames();
         Assert.Equal(0, height.speed);
@@ -139,11 +140,11 @@ public class ScissorLiftTests : SceneTest
         AssertView("TPSCamera");
         Hold("1");
         AssertView("FPSCamera");
-        // The number keys leave the cycle's index where it was.
+        // The cycle goes on from the camera a number key picked.
         Hold("Fire7");
-        AssertView("FPSCamera");
-        Hold("2");
         AssertView("FollowCamera");
+        Hold("3");
+        AssertView("TPSCamera");
     }
 
     static void AssertView(string camera)
@@ -232,7 +233,7 @@ public class ScissorLiftTests : SceneTest
         Run(2);
         Assert.Equal(pausedAt, Time.time);
 
-        Click("OK");
+        ClickOkAndRepaint(Get<TransparentLiftTrigger_1>("TransparentLiftTrigger_1"));
         Assert.Equal(1, Time.timeScale);
         Transform lift = Find("scissor_lift").transform;
         Assert.Equal("(-20, 1.75, 15)", lift.localPosition.ToString());
@@ -246,10 +247,20 @@ public class ScissorLiftTests : SceneTest
         Trigger("OnTriggerEnter", "TransparentLiftTrigger_2", "LiftControlBox");
         Assert.Contains("TARGET 2 of 3", Host.GuiTexts);
         Assert.Equal(0, Time.timeScale);
-        Click("OK");
+        ClickOkAndRepaint(Get<TransparentLiftTrigger_2>("TransparentLiftTrigger_2"));
+        Assert.Equal(1, Time.timeScale);
         Assert.Equal(180, lift.localEulerAngles.y, 3);
         Assert.True(Find("TransparentPlatform3").activeSelf && Find("DummyBox3").activeSelf && Find("Path_3").activeSelf);
         Assert.False(Find("TransparentPlatform2").activeSelf || Find("Path_2").activeSelf || Find("TransparentLiftTrigger_2").activeSelf);
+    }
+
+    /// <summary>Clicks OK, then runs the repaint pass that Unity gives OnGUI after the click's own pass in that frame.</summary>
+    static void ClickOkAndRepaint(MonoBehaviour target)
+    {
+        Host.Click("OK");
+        Frames();
+        target.GetType().GetMethod("OnGUI", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, null);
+        Frames();
     }
 
     [Fact]
@@ -263,10 +274,11 @@ public class ScissorLiftTests : SceneTest
         Assert.NotNull(Get<AudioSource>("scissor_lift"));
         Host.Collide("OnCollisionExit", Find("scissor_lift"), Find("Worker"));
         Host.Collide("OnCollisionEnter", Find("scissor_lift"), Find("Worker"));
-        Host.Collide("OnCollisionExit", Find("scissor_lift"), Find("Worker"));
         Host.Collide("OnCollisionEnter", Find("scissor_lift"), Find("Pole"));
         Frames();
         Assert.Contains("Collision Detected", Host.GuiTexts);
+        // The worker's contact ends while the pole's goes on.
+        Host.Collide("OnCollisionExit", Find("scissor_lift"), Find("Worker"));
         Host.Collide("OnCollisionExit", Find("scissor_lift"), Find("Pole"));
         Frames();
         Assert.Empty(Host.GuiTexts);

@@ -28,7 +28,8 @@ namespace UnityEngine
     public class Collision
     {
         public ContactPoint[] contacts;
+        public Collider collider;
 
-        internal Collision(Collider other) { contacts = new[] { new ContactPoint { otherCollider = other } }; }
+        internal Collision(Collider other) { collider = other; contacts = new[] { new ContactPoint { otherCollider = other } }; }
     }
 }
