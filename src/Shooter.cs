@@ -18,7 +18,7 @@ public class Shooter : MonoBehaviour
         {
             // Spawns with the prefab's rotation, not the shooter's; only the velocity follows the
             // shooter's forward.
-            Rigidbody throwObject = Instantiate(bulletPrefab, transform.position, bulletPrefab.transform.rotation) as Rigidbody;
+            Rigidbody throwObject = Instantiate(bulletPrefab, transform.position, bulletPrefab.transform.rotation);
             // Every bullet shares this name, so others can match hits by name.
             throwObject.name = "projectile";
             throwObject.velocity = transform.forward * throwSpeed;

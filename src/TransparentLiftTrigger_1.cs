@@ -34,19 +34,19 @@ public class TransparentLiftTrigger_1 : MonoBehaviour
 	{
 		m_btnpressed = false;
 
-		m_tp2 = (GameObject)GameObject.Find("TransparentPlatform2");
-		m_db2 = (GameObject)GameObject.Find("DummyBox2");
-		m_db3 = (GameObject)GameObject.Find("DummyBox3");
-		m_tb2 = (GameObject)GameObject.Find("TriggerBox2");
-		m_path1 = (GameObject)GameObject.Find("Path_1");
-		m_path2 = (GameObject)GameObject.Find("Path_2");
-		m_path3 = (GameObject)GameObject.Find("Path_3");
-        m_path4 = (GameObject)GameObject.Find("Path_4");
-		m_endtarget = (GameObject)GameObject.Find("EndTarget");
+		m_tp2 = GameObject.Find("TransparentPlatform2");
+		m_db2 = GameObject.Find("DummyBox2");
+		m_db3 = GameObject.Find("DummyBox3");
+		m_tb2 = GameObject.Find("TriggerBox2");
+		m_path1 = GameObject.Find("Path_1");
+		m_path2 = GameObject.Find("Path_2");
+		m_path3 = GameObject.Find("Path_3");
+        m_path4 = GameObject.Find("Path_4");
+		m_endtarget = GameObject.Find("EndTarget");
 
 		// Reads the clip from the "scissor_lift" object so WaitForButton can index scissorLiftAnim
 		// by its name.
-		m_animClip = (AnimationClip)GameObject.Find("scissor_lift").GetComponent<Animation>().clip;
+		m_animClip = GameObject.Find("scissor_lift").GetComponent<Animation>().clip;
 
 		// Later stages start hidden; WaitForButton activates the second stage's objects once OK is
 		// pressed.

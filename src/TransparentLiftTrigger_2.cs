@@ -26,13 +26,13 @@ public class TransparentLiftTrigger_2 : MonoBehaviour
 	{
 		m_btnpressed = false;
 
-		m_tp3 = (GameObject)GameObject.Find("TransparentPlatform3");
-		m_db3 = (GameObject)GameObject.Find("DummyBox3");
-        m_path2 = (GameObject)GameObject.Find("Path_2");
-		m_path3 = (GameObject)GameObject.Find("Path_3");
+		m_tp3 = GameObject.Find("TransparentPlatform3");
+		m_db3 = GameObject.Find("DummyBox3");
+        m_path2 = GameObject.Find("Path_2");
+		m_path3 = GameObject.Find("Path_3");
 
 		// Same clip lookup as the first trigger; the object "scissor_lift" must exist at Awake.
-		m_animClip = (AnimationClip)GameObject.Find("scissor_lift").GetComponent<Animation>().clip;
+		m_animClip = GameObject.Find("scissor_lift").GetComponent<Animation>().clip;
 	}
 
 	void Update()
