@@ -18,8 +18,7 @@ public class CoconutWin : MonoBehaviour
         if (targets == 3 && haveWon == false)
         {
             targets = 0;
-            AudioSource audio = GetComponent<AudioSource>();
-            audio.PlayOneShot(winSound);
+            GetComponent<AudioSource>().PlayOneShot(winSound);
 
             // Creates an instance of a floating cell near the player. This will trigger the cell to set off the 
             // cutscenes.

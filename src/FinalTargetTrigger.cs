@@ -61,8 +61,7 @@ public class FinalTargetTrigger : MonoBehaviour
         colliderName = col.name;
         if (col.gameObject.tag == "LiftControlBox")
         {
-            AudioSource audio = GetComponent<AudioSource>();
-            audio.PlayOneShot(collisionSound);
+            GetComponent<AudioSource>().PlayOneShot(collisionSound);
             endTime = Time.time;
             m_path4.SetActive(false);
             m_endtarget.SetActive(false);
@@ -93,7 +92,7 @@ public class FinalTargetTrigger : MonoBehaviour
 
         //Sets Drawing Area
         Rect mTextArea = new Rect(textArea.x * Screen.width - (textArea.width * 0.5f), textArea.y * Screen.height, textArea.width, textArea.height);
-        GUI.Box(new Rect(mTextArea), "");
+        GUI.Box(mTextArea, "");
 
         //Sets Label Formatting
         Rect mTextLabel = mTextArea;
