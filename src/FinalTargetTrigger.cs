@@ -91,36 +91,36 @@ public class FinalTargetTrigger : MonoBehaviour
         GUI.skin = closingSkin;
 
         //Sets Drawing Area
-        Rect mTextArea = new Rect(textArea.x * Screen.width - (textArea.width * 0.5f), textArea.y * Screen.height, textArea.width, textArea.height);
-        GUI.Box(mTextArea, "");
+        Rect boxRect = new Rect(textArea.x * Screen.width - (textArea.width * 0.5f), textArea.y * Screen.height, textArea.width, textArea.height);
+        GUI.Box(boxRect, "");
 
         //Sets Label Formatting
-        Rect mTextLabel = mTextArea;
+        Rect labelRect = boxRect;
         // Labels begin 85 px above the box top, then step down 40, 25 and 25 px.
-        mTextLabel.y -= 85;
+        labelRect.y -= 85;
 
-        GUI.Label(mTextLabel, "SCENARIO 1 COMPLETE");
-        mTextLabel.y += 40;
+        GUI.Label(labelRect, "SCENARIO 1 COMPLETE");
+        labelRect.y += 40;
 
-        GUI.Label(mTextLabel, "Lift Collisions = " + liftCollisionTotal);
-        mTextLabel.y += 25;
+        GUI.Label(labelRect, "Lift Collisions = " + liftCollisionTotal);
+        labelRect.y += 25;
 
-        GUI.Label(mTextLabel, "Worker Collisions = " + workerCollisionTotal);
-        mTextLabel.y += 25;
+        GUI.Label(labelRect, "Worker Collisions = " + workerCollisionTotal);
+        labelRect.y += 25;
 
-        GUI.Label(mTextLabel, "Elapsed Time = " + elapsedTime + " min");
+        GUI.Label(labelRect, "Elapsed Time = " + elapsedTime + " min");
 
         //Sets Button Size/Format
         int btnwidth = 150;
         int btnheight = 30;
 
         //Centers Buttons on Drawing Location
-        float xposalpha = textArea.x * Screen.width - (btnwidth * 0.5f);
+        float xpos = textArea.x * Screen.width - (btnwidth * 0.5f);
 
         // Fixed 225 px below the box top, whatever textArea.height is.
-        float yposalpha = textArea.y * Screen.height + 225f;
+        float ypos = textArea.y * Screen.height + 225f;
 
-        if (GUI.Button(new Rect(xposalpha, yposalpha, btnwidth, btnheight), "Main Menu"))
+        if (GUI.Button(new Rect(xpos, ypos, btnwidth, btnheight), "Main Menu"))
         {
             SceneManager.LoadScene("0_Menu");
             // Still runs, since LoadScene completes after this frame.

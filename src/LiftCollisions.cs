@@ -62,7 +62,7 @@ public class LiftCollisions : MonoBehaviour {
 
         // x and y are fractions of the screen, and the box is centred on x. Example: x 0.5, width
         // 200, screen 1920 gives a left edge of 860.
-        Rect defaulRectangle = new Rect((textArea.x * Screen.width) - textArea.width * 0.5f, textArea.y * Screen.height, textArea.width, textArea.height); //Set the Rect where you want to draw the message
+        Rect defaultRectangle = new Rect((textArea.x * Screen.width) - textArea.width * 0.5f, textArea.y * Screen.height, textArea.width, textArea.height); //Set the Rect where you want to draw the message
         if(bodyCollider.gameObject.tag == "Worker")
         {
             // Width is fixed at 400, but the left edge is still offset by textArea.width.
@@ -71,7 +71,7 @@ public class LiftCollisions : MonoBehaviour {
         }
         else
         {
-            GUI.Box(defaulRectangle, "Collision Detected"); //Draw a visible box of our rectangle with additional style options 
+            GUI.Box(defaultRectangle, "Collision Detected"); //Draw a visible box of our rectangle with additional style options 
         }
         
     }

@@ -90,9 +90,9 @@ public class TransparentLiftTrigger_1 : MonoBehaviour
         GUI.skin = openingSkin;
         // textArea.x and textArea.y are screen fractions, width and height are pixels; the box is
         // centred horizontally on x.
-        Rect textArea2 = new Rect(textArea.x * Screen.width - textArea.width * .5f, textArea.y * Screen.height, textArea.width, textArea.height);
-        GUI.Box(textArea2, "");
-        Rect labelRect = textArea2;
+        Rect boxRect = new Rect(textArea.x * Screen.width - textArea.width * .5f, textArea.y * Screen.height, textArea.width, textArea.height);
+        GUI.Box(boxRect, "");
+        Rect labelRect = boxRect;
         labelRect.y = labelRect.y - 60;
         GUI.Label(labelRect, "TARGET 1 of 3");
         labelRect.y = labelRect.y + 40;
@@ -137,9 +137,9 @@ public class TransparentLiftTrigger_1 : MonoBehaviour
 		scissorLiftAnim[m_animClip.name].time = 5;
 		scissorLift.transform.localPosition = new Vector3(-20, 1.75f, 15);
 
-		Vector3 liftyDaddyAngle = scissorLift.transform.localEulerAngles;
-		liftyDaddyAngle.y = 180;
-		scissorLift.transform.localEulerAngles = liftyDaddyAngle;
+		Vector3 liftAngle = scissorLift.transform.localEulerAngles;
+		liftAngle.y = 180;
+		scissorLift.transform.localEulerAngles = liftAngle;
 
 		m_tp2.SetActive(true);
 		m_db2.SetActive(true);

@@ -62,9 +62,9 @@ public class TransparentLiftTrigger_2 : MonoBehaviour
         Cursor.visible = true;
         GUI.skin = openingSkin;
         // Same layout as the first trigger: fractional position, pixel size, centred on x.
-        Rect textArea2 = new Rect(textArea.x * Screen.width - textArea.width * .5f, textArea.y * Screen.height, textArea.width, textArea.height);
-        GUI.Box(textArea2, "");
-        Rect labelRect = textArea2;
+        Rect boxRect = new Rect(textArea.x * Screen.width - textArea.width * .5f, textArea.y * Screen.height, textArea.width, textArea.height);
+        GUI.Box(boxRect, "");
+        Rect labelRect = boxRect;
         labelRect.y = labelRect.y - 60;
         GUI.Label(labelRect, "TARGET 2 of 3");
         labelRect.y = labelRect.y + 40;
@@ -101,9 +101,9 @@ public class TransparentLiftTrigger_2 : MonoBehaviour
 		// turns the scissor lift towards the next target.
 		scissorLiftAnim[m_animClip.name].time = 5;
 
-		Vector3 liftyDaddyAngle = scissorLift.transform.localEulerAngles;
-		liftyDaddyAngle.y = 180;
-		scissorLift.transform.localEulerAngles = liftyDaddyAngle;
+		Vector3 liftAngle = scissorLift.transform.localEulerAngles;
+		liftAngle.y = 180;
+		scissorLift.transform.localEulerAngles = liftAngle;
 
 		m_tp3.SetActive(true);
 		m_db3.SetActive(true);

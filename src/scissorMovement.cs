@@ -82,12 +82,12 @@ public class scissorMovement : MonoBehaviour
         }
     }
 
-    void Movement(float interval)
+    void Movement(float speed)
     {
         Animation _anim = GetComponent<Animation>();
         _anim[objectAnimation.name].enabled = true;
         _anim[objectAnimation.name].weight = 1.0f;
-        _anim[objectAnimation.name].speed = interval;
+        _anim[objectAnimation.name].speed = speed;
 
         if (_anim[objectAnimation.name].time < 2.6f)
         {

@@ -99,12 +99,12 @@ using UnityEngine;
         }
 
 
-        void Movement(float interval)
+        void Movement(float speed)
         {
             Animation _anim = GetComponent<Animation>();
             _anim[objectAnimation.name].enabled = true;
             _anim[objectAnimation.name].weight = 1.0f;
-            _anim[objectAnimation.name].speed = interval;
+            _anim[objectAnimation.name].speed = speed;
 
             // This clamp runs only on the frame a key goes down, not every frame.
             if (_anim[objectAnimation.name].time > length)
